@@ -459,13 +459,14 @@ public class GameController : MonoBehaviour{
 	public void OptionsHandler(){
 		if(_isOptionsPanel){
 			// The logo shifts 117 units right for options and left for credits, and opening either
-			// panel hides the other one.
+			// panel hides the other one and clears its flag.
 			_logo.localPosition = new Vector3(0.0f, _logo.localPosition.y, _logo.localPosition.z);
 			_panelOptions.alpha = 0.0f;
 		}else{
 			_logo.localPosition = new Vector3(117.0f, _logo.localPosition.y, _logo.localPosition.z);
 			_panelOptions.alpha = 1.0f;
 			_panelCredits.alpha = 0.0f;
+			_isCreditsPanel = false;
 		}
 		_isOptionsPanel = !_isOptionsPanel;
 	}
@@ -478,6 +479,7 @@ public class GameController : MonoBehaviour{
 			_logo.localPosition = new Vector3(-117.0f, _logo.localPosition.y, _logo.localPosition.z);
 			_panelCredits.alpha = 1.0f;
 			_panelOptions.alpha = 0.0f;
+			_isOptionsPanel = false;
 		}
 		_isCreditsPanel = !_isCreditsPanel;
 	}
