@@ -129,6 +129,8 @@ public class BeerMove : MonoBehaviour
 	}
 
 	public void StartBeerMove(){
+		// Every round starts with the glass at barrel 0, where the intro slides it.
+		CurrentPosition = 0;
 		_currentLerpTime = 0.0f;
 		_introLerp = true;
 		// Every 5 seconds _lerpTime is reset, random in 0.5–1.15 s only when _isRandom is set.

@@ -375,11 +375,11 @@ public class GameController : MonoBehaviour{
 	
 	//Todo aquello que no lleva corrutinas dentro o no rinda en un metodo de esta clase. CANDIDATOS:
 	void SetRandomDirtyJet(){
-		// The integer Random.Range excludes its upper bound, so this draws 0, 1 or 2. The loop
-		// repeats the draw until it differs from the last index.
-		int value = Random.Range(0, 3);
+		// The integer Random.Range excludes its upper bound, so this draws 0 to 3, one per jet. The
+		// loop repeats the draw until it differs from the last index.
+		int value = Random.Range(0, 4);
 		while(value == _lastRandomDirtyJet){
-			value = Random.Range(0, 3);
+			value = Random.Range(0, 4);
 		}
 		RandomDirtyJet = value;
 	}
@@ -567,7 +567,7 @@ public class GameController : MonoBehaviour{
 		yield return new WaitForSeconds(3.0f);
 		
 		// The first index is drawn directly and does not go through the no-repeat check.
-		RandomDirtyJet = Random.Range(0, 3);
+		RandomDirtyJet = Random.Range(0, 4);
 		Intro = false;
 		_beerJet0.color = new Color(_beerJet0.color.r, _beerJet0.color.g, _beerJet0.color.b, 1.0f);
 		_beerJet1.color = new Color(_beerJet1.color.r, _beerJet1.color.g, _beerJet1.color.b, 1.0f);
@@ -598,7 +598,7 @@ public class GameController : MonoBehaviour{
 			// check after End becomes true.
 			int _randomTimeToWait = Random.Range(1, 3);
 			yield return new WaitForSeconds(_randomTimeToWait);
-			RandomDirtyJet = Random.Range(0, 3); 
+			RandomDirtyJet = Random.Range(0, 4); 
 			yield return null;
 		}
 	}

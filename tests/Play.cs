@@ -39,6 +39,13 @@ static class Play {
 	}
 
 	// The key is down for one frame; one more frame lets what waits for its release go on.
+	// Steps until done, at most two minutes of frames.
+	public static void Until(Func<bool> done){
+		for(int i = 0; i < 7200 && !done(); i++)
+			Engine.Step();
+		Assert.True(done());
+	}
+
 	public static void Key(KeyCode key){
 		Input.Press(key);
 		Seconds(2 / 60.0f);
