@@ -310,12 +310,12 @@ public class KeyboardInput : MonoBehaviour {
 
 	int GetWordRandom()
 	{
-		int wordRandom = Random.Range (0, _wordsLength - 1);
+		int wordRandom = Random.Range (0, _wordsLength);
 
 		// Redraws until the pick differs from the previous word, so the same word never appears
 		// twice in a row.
 		while (wordRandom == _lastWordIndex) {
-			wordRandom = Random.Range (0, _wordsLength - 1);
+			wordRandom = Random.Range (0, _wordsLength);
 		}
 		Debug.Log ("wordRandom " + wordRandom);
 
@@ -324,11 +324,11 @@ public class KeyboardInput : MonoBehaviour {
 
 	int GetCalcRandom()
 	{
-		int wordRandom = Random.Range (0, _calcsLength - 1);
+		int wordRandom = Random.Range (0, _calcsLength);
 
 		// Same rule as for words: the same calculation never appears twice in a row.
 		while (wordRandom == _lastCalcIndex) {
-			wordRandom = Random.Range (0, _calcsLength - 1);
+			wordRandom = Random.Range (0, _calcsLength);
 		}
 		Debug.Log ("calcRandom " + wordRandom);
 

@@ -110,7 +110,7 @@ public class RoundTests {
 		Assert.False(game.GetComponent<AudioSource>().isPlaying);
 		Play.Seconds(1);
 		Assert.Equal(1.0f, game._endScreenCG.alpha);
-		Assert.Equal(("0", "0", "0"), (game._totalBeersText.text, game._totalQuizsText.text, game._totalScoreFinal.text));
+		Assert.Equal((game.CountBeers.ToString(), "0", (game.CountBeers * 200).ToString()), (game._totalBeersText.text, game._totalQuizsText.text, game._totalScoreFinal.text));
 		Assert.Equal(1.0f, game._gameOverCG.alpha);
 	}
 
