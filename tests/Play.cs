@@ -48,7 +48,8 @@ static class Play {
 
 	public static void Key(KeyCode key){
 		Input.Press(key);
-		Seconds(2 / 60.0f);
+		Engine.Step();
+		Engine.Step();
 	}
 
 	public static void Type(char typed){

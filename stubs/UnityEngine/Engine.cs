@@ -13,7 +13,7 @@ namespace UnityEngine {
 	public static class Engine {
 
 		internal static readonly List<GameObject> _objects = new List<GameObject>();
-		internal static long _frame;
+		private static long _frame;
 
 		private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
 		private static readonly HashSet<MonoBehaviour> _started = new HashSet<MonoBehaviour>();
