@@ -164,7 +164,8 @@ public class GameController : MonoBehaviour{
 		get { return _countBeers; }
 		set { _countBeers = value;
 			// A zero count skips all effects, so the reset in PlayGame does not trigger the
-			// celebration, the sounds or the "Right" text.
+			// celebration, the sounds or the "Right" text; the counter shows any count.
+			_countBeersText.text = "x" + _countBeers;
 			if(_countBeers != 0.0f){
 				if(!_jolgorio.isPlaying){
 					_jolgorio.Play();
@@ -174,7 +175,6 @@ public class GameController : MonoBehaviour{
 				}
 				StartCoroutine("MMMegaTexts", 1);
 				_countBeersAnimator.SetTrigger("Go");
-				_countBeersText.text = "x" + _countBeers;
 			}
 		}
 	}
@@ -436,6 +436,7 @@ public class GameController : MonoBehaviour{
 		
 		_timeoutNumber = 3;
 		_introTimeoutText.text = _timeoutNumber.ToString();
+		_introTimeoutText.color = new Color(_introTimeoutText.color.r, _introTimeoutText.color.g, _introTimeoutText.color.b, 1.0f);
 		
 		_audioMenuTheme.Stop();
 		

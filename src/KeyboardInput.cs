@@ -44,8 +44,8 @@ public class KeyboardInput : MonoBehaviour {
 	public int QuizCorrect{
 		get {return _quizCorrect;}
 		// Any assignment clears both texts and switches between word and maths mode, even when the
-		// value is zero. A non-zero value also plays the success sound, updates the counter and,
-		// through Security, queues the next quiz.
+		// value is zero, and the counter shows the value. A non-zero value also plays the success
+		// sound and, through Security, queues the next quiz.
 		set{
 			_quizCorrect = value;
 			if(_quizCorrect != 0)
@@ -55,10 +55,10 @@ public class KeyboardInput : MonoBehaviour {
 					_correctAnswer.Play();
 				}
 				_countQuizsAnimator.SetTrigger("Go");
-				_countQuizsText.text = "x" + _quizCorrect;
 				GameController.ThisInstance.StartCor(3);
 				Security = true;
 			}
+			_countQuizsText.text = "x" + _quizCorrect;
 			_userWordText.text = string.Empty;
 			_input.text = string.Empty;
 			_whatQuiz = !_whatQuiz;
@@ -66,10 +66,11 @@ public class KeyboardInput : MonoBehaviour {
 	}
 	public int Index{
 		get{ return _index;}
-		// Stores the outgoing index as the last word or last calc index, depending on the current
-		// mode, before replacing it.
+		// Stores the outgoing index as the last word or last calc index before replacing it. The
+		// mode has already switched when the next quiz is drawn, so the outgoing index belongs to
+		// the other mode.
 		set{
-			if(_whatQuiz){
+			if(!_whatQuiz){
 				_lastWordIndex = _index;
 			}else{
 				_lastCalcIndex = _index;
@@ -202,9 +203,9 @@ public class KeyboardInput : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Input is checked only while playing and only once something has been typed. Each check
-		// empties the field, so one character is handled per pass.
-		if (GameController.ThisInstance.IsReady && !GameController.ThisInstance.Intro && !GameController.ThisInstance.End && _input.text != string.Empty) {
+		// Input is checked only while playing, not while the next quiz is pending, and only once
+		// something has been typed. Each check empties the field, so one character is handled per pass.
+		if (GameController.ThisInstance.IsReady && !GameController.ThisInstance.Intro && !GameController.ThisInstance.End && !Security && _input.text != string.Empty) {
 			CheckInput ();
 		}
 	}
@@ -288,7 +289,7 @@ public class KeyboardInput : MonoBehaviour {
 		if (_whatQuiz) {
 			//También reseteamos el input
 			_input.text = string.Empty;
-			_index = GetWordRandom ();
+			Index = GetWordRandom ();
 			_quizWord = _quizWords [_index];
 			_quizWordText.text = _quizWord;
 			_userWord = string.Empty;
@@ -298,7 +299,7 @@ public class KeyboardInput : MonoBehaviour {
 		} else {
 			//También reseteamos el input
 			_input.text = string.Empty;
-			_index = GetCalcRandom ();
+			Index = GetCalcRandom ();
 			_quizWord = _quizCalcs [_index].form;
 			_quizWordText.text = _quizWord;
 			_userWord = string.Empty;

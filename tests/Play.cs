@@ -14,6 +14,10 @@ static class Play {
 		get { return GameController.ThisInstance; }
 	}
 
+	public static string Shown {
+		get { return _out.ToString(); }
+	}
+
 	public static void Load(){
 		_out = new StringWriter();
 		Console.SetOut(_out);

@@ -54,6 +54,20 @@ public class QuizTests {
 	}
 
 	[Fact]
+	public void TypingBeforeTheNextQuizShowsCountsNothing(){
+		Play.ToRound();
+		KeyboardInput keyboard = Play.Game.GetComponent<KeyboardInput>();
+		while(keyboard.Index < 10)
+			keyboard.GenerateNextQuiz();
+		foreach(char letter in Play.Find<Text>("QuizWord").text)
+			Play.Type(letter);
+		Play.Type('5');
+		Play.Seconds(1.1f);
+		Assert.DoesNotContain("Exception", Play.Shown);
+		Assert.Equal((1, "-"), (keyboard.QuizCorrect, Play.Find<Text>("UserWord").text));
+	}
+
+	[Fact]
 	public void TheLastWordAndTheLastSumAreAsked(){
 		Play.ToRound();
 		KeyboardInput keyboard = Play.Game.GetComponent<KeyboardInput>();

@@ -140,7 +140,7 @@ public class RoundTests {
 		Input.Press(KeyCode.Space);
 		Engine.Step();
 		Assert.False(game.End);
-		Assert.Equal((0, 0, 0.0f, "3"), (game.CountBeers, game.GetComponent<KeyboardInput>().QuizCorrect, game.Score, game._introTimeoutText.text));
+		Assert.Equal((0, 0, 0.0f, "3", 1.0f), (game.CountBeers, game.GetComponent<KeyboardInput>().QuizCorrect, game.Score, game._introTimeoutText.text, game._introTimeoutText.color.a));
 		Play.Seconds(5);
 		Play.InOrder("EndScreenCG shown", "EndScreenCG hidden", "IntroTimeoutText: 2", "IntroTimeoutText: 1", "IntroTimeoutText: 0");
 		Assert.Matches("Time 5[7-9]", game._gameTimeoutText.text);
