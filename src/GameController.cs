@@ -166,7 +166,7 @@ public class GameController : MonoBehaviour{
 			// A zero count skips all effects, so the reset in PlayGame does not trigger the
 			// celebration, the sounds or the "Right" text; the counter shows any count.
 			_countBeersText.text = "x" + _countBeers;
-			if(_countBeers != 0.0f){
+			if(_countBeers != 0){
 				if(!_jolgorio.isPlaying){
 					_jolgorio.Play();
 				}
@@ -277,13 +277,13 @@ public class GameController : MonoBehaviour{
 		
 		// Foam images are collected by name substring. Any image whose name contains "EspumaBeer"
 		// or "EspumaMierda" joins a list.
-		Image[] bullshits = _canvas.GetComponentsInChildren<Image>();
+		Image[] images = _canvas.GetComponentsInChildren<Image>();
 		
-		foreach(Image bullshit in bullshits){
-			if(bullshit.name.IndexOf("EspumaBeer") != -1){
-				_espumasBeer.Add(bullshit);
-			}else if(bullshit.name.IndexOf("EspumaMierda") != -1){
-				_espumasMierda.Add(bullshit);
+		foreach(Image image in images){
+			if(image.name.IndexOf("EspumaBeer") != -1){
+				_espumasBeer.Add(image);
+			}else if(image.name.IndexOf("EspumaMierda") != -1){
+				_espumasMierda.Add(image);
 			}
 		}
 		
@@ -597,8 +597,8 @@ public class GameController : MonoBehaviour{
 		while(!Intro && !End){
 			// Waits 1 or 2 whole seconds, since the upper bound is excluded. The loop exits on the
 			// check after End becomes true.
-			int _randomTimeToWait = Random.Range(1, 3);
-			yield return new WaitForSeconds(_randomTimeToWait);
+			int randomTimeToWait = Random.Range(1, 3);
+			yield return new WaitForSeconds(randomTimeToWait);
 			RandomDirtyJet = Random.Range(0, 4); 
 			yield return null;
 		}

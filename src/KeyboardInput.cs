@@ -143,13 +143,13 @@ public class KeyboardInput : MonoBehaviour {
 		_wordsLength = _quizWords.Count;
 
 		//Lista de calcs
-		Calc oP = new Calc();
-		oP.form = "1 + 1";
-		oP.result = "2";
+		Calc calculo0 = new Calc();
+		calculo0.form = "1 + 1";
+		calculo0.result = "2";
 
-		Calc dives = new Calc();
-		dives.form = "8 ÷ 2";
-		dives.result = "4";
+		Calc calculo1 = new Calc();
+		calculo1.form = "8 ÷ 2";
+		calculo1.result = "4";
 
 		Calc calculo2 = new Calc();
 		calculo2.form = "2x = 6";
@@ -184,8 +184,8 @@ public class KeyboardInput : MonoBehaviour {
 		calculo9.result = "7";
 
 		//Añadimos a la lista
-		_quizCalcs.Add(oP);
-		_quizCalcs.Add(dives);
+		_quizCalcs.Add(calculo0);
+		_quizCalcs.Add(calculo1);
 		_quizCalcs.Add(calculo2);
 		_quizCalcs.Add(calculo3);
 		_quizCalcs.Add(calculo4);
@@ -325,15 +325,15 @@ public class KeyboardInput : MonoBehaviour {
 
 	int GetCalcRandom()
 	{
-		int wordRandom = Random.Range (0, _calcsLength);
+		int calcRandom = Random.Range (0, _calcsLength);
 
 		// Same rule as for words: the same calculation never appears twice in a row.
-		while (wordRandom == _lastCalcIndex) {
-			wordRandom = Random.Range (0, _calcsLength);
+		while (calcRandom == _lastCalcIndex) {
+			calcRandom = Random.Range (0, _calcsLength);
 		}
-		Debug.Log ("calcRandom " + wordRandom);
+		Debug.Log ("calcRandom " + calcRandom);
 
-		return wordRandom;
+		return calcRandom;
 	}
 
 	/// <summary>
