@@ -485,7 +485,7 @@ public class GameController : MonoBehaviour{
 		_isCreditsPanel = !_isCreditsPanel;
 	}
 	
-	public void StartCor(int i_index){
+	public void StartMegaTexts(int i_index){
 		StartCoroutine("MMMegaTexts", i_index);
 	}
 	
@@ -562,9 +562,9 @@ public class GameController : MonoBehaviour{
 		_audioCountdown.Play();
 		// The input field is selected and activated so quiz answers can be typed without clicking
 		// first.
-		EventSystem.current.SetSelectedGameObject(_keyboardInput.InputFi.gameObject, null);
-		_keyboardInput.InputFi.Select();
-    	_keyboardInput.InputFi.ActivateInputField();
+		EventSystem.current.SetSelectedGameObject(_keyboardInput.InputField.gameObject, null);
+		_keyboardInput.InputField.Select();
+    	_keyboardInput.InputField.ActivateInputField();
 		yield return new WaitForSeconds(3.0f);
 		
 		// The first index is drawn directly and does not go through the no-repeat check.

@@ -34,7 +34,7 @@ public class KeyboardInput : MonoBehaviour {
 	private bool _whatQuiz; 
 	private bool _security;
 
-	public InputField InputFi {
+	public InputField InputField {
 		get { return _input; }
 	}
 	public Text CountQuizsText {
@@ -55,7 +55,7 @@ public class KeyboardInput : MonoBehaviour {
 					_correctAnswer.Play();
 				}
 				_countQuizsAnimator.SetTrigger("Go");
-				GameController.ThisInstance.StartCor(3);
+				GameController.ThisInstance.StartMegaTexts(3);
 				Security = true;
 			}
 			_countQuizsText.text = "x" + _quizCorrect;
@@ -249,7 +249,7 @@ public class KeyboardInput : MonoBehaviour {
 				if (!_wrongAnswer.isPlaying) {
 					_wrongAnswer.Play ();
 				}
-				GameController.ThisInstance.StartCor (2);
+				GameController.ThisInstance.StartMegaTexts (2);
 			}
 		} else {
 			//Comprovamos palabra y reseteamos el userWord (en "cadena" para debug)
