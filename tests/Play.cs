@@ -42,7 +42,6 @@ static class Play {
 			Engine.Step();
 	}
 
-	// The key is down for one frame; one more frame lets what waits for its release go on.
 	// Steps until done, at most two minutes of frames.
 	public static void Until(Func<bool> done){
 		for(int i = 0; i < 7200 && !done(); i++)
@@ -50,6 +49,7 @@ static class Play {
 		Assert.True(done());
 	}
 
+	// The key is down for one frame; one more frame lets what waits for its release go on.
 	public static void Key(KeyCode key){
 		Input.Press(key);
 		Engine.Step();
@@ -67,7 +67,7 @@ static class Play {
 
 	/// <summary>Each line was written after the one before it.</summary>
 	public static void InOrder(params string[] lines){
-		string shown = _out.ToString();
+		string shown = Shown;
 		int at = 0;
 		foreach(string line in lines){
 			int found = shown.IndexOf("  " + line + "\n", at, StringComparison.Ordinal);
